@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker type identifying a patty for the frying stove.
+/// </summary>
+public class Patty : CookingItems
+{
+
+}
