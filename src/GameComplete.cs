@@ -265,6 +265,7 @@ public class GameComplete : MonoBehaviour
 
 	public void calickOnSkipLevelWatchVedio()
     {
+		GameConstants.checkForWatchVideo="GameComplete";
 		ConsoliGSSUtills.logScreen("Level Skiped WatchVideo Button Clicked");
 		SoundManager.instance.buttonsSound (1);
 		ConsoliGSSUtills.showRewardedVideo ();
@@ -307,6 +308,7 @@ public class GameComplete : MonoBehaviour
 				PlayerPrefs.SetInt (GameConstants.levelNumber + (GameManager.instance.levelNumber + 1), 1);
 				PlayerPrefs.SetInt (GameConstants.scrolValueConstant, GameManager.instance.levelNumber + 1);
 				PlayerPrefs.SetInt (GameConstants.shouldLevelScreenActive, 1);
+				Time.timeScale = 1;
 				Application.LoadLevel (0);
 
 			}

@@ -40,7 +40,7 @@ public class PastaPlate : Plate
                 // ended, so StopCoroutine is only called when one is running.
                 if(GameManager.instance.levelNumber!=2 && !food.GetComponent<Stove>().isItemBurnt)
                 {
-                    StopCoroutine(food.GetComponent<Stove>().burnCoroutine);
+                    food.GetComponent<Stove>().StopCoroutine(food.GetComponent<Stove>().burnCoroutine);
                 }
                 
             }

@@ -64,7 +64,7 @@ public class Shop : MonoBehaviour,IGSSInAppPurchases
     {
         SoundManager.instance.buttonsSound();
 
-        ConsoliPELDERIXUtills.logScreen("Unlock Everything button Clicked");
+        ConsoliGSSUtills.logScreen("Unlock Everything button Clicked");
         PELDERIXInAppPurchases.PurchaseItem(GameConstants.unlockEverythingKey, this);
     }
 
@@ -73,7 +73,7 @@ public class Shop : MonoBehaviour,IGSSInAppPurchases
     {
         SoundManager.instance.buttonsSound();
 
-        ConsoliPELDERIXUtills.logScreen("Buy Small pack of Coins button Clicked");
+        ConsoliGSSUtills.logScreen("Buy Small pack of Coins button Clicked");
         PELDERIXInAppPurchases.PurchaseItem(GameConstants.buySmallPackOfCoinsKey, this);
     }
 
@@ -83,7 +83,7 @@ public class Shop : MonoBehaviour,IGSSInAppPurchases
     {
         SoundManager.instance.buttonsSound();
 
-        ConsoliPELDERIXUtills.logScreen("Buy Small Medium pack of Coins button Clicked");
+        ConsoliGSSUtills.logScreen("Buy Small Medium pack of Coins button Clicked");
         PELDERIXInAppPurchases.PurchaseItem(GameConstants.buyMediumPackOfCoinsKey, this);
     }
 
@@ -94,7 +94,7 @@ public class Shop : MonoBehaviour,IGSSInAppPurchases
 
         SoundManager.instance.buttonsSound();
 
-        ConsoliPELDERIXUtills.logScreen("Buy Small Large pack of Coins button Clicked");
+        ConsoliGSSUtills.logScreen("Buy Small Large pack of Coins button Clicked");
         PELDERIXInAppPurchases.PurchaseItem(GameConstants.buyLargePackOfCoinsKey, this);
     }
 
@@ -105,7 +105,7 @@ public class Shop : MonoBehaviour,IGSSInAppPurchases
 
         SoundManager.instance.buttonsSound();
 
-        ConsoliPELDERIXUtills.logScreen("Remove Ads button Clicked");
+        ConsoliGSSUtills.logScreen("Remove Ads button Clicked");
         PELDERIXInAppPurchases.PurchaseItem(GameConstants.removeAdsKey, this);
     }
 
@@ -120,11 +120,11 @@ public class Shop : MonoBehaviour,IGSSInAppPurchases
         GameConstants.checkForWatchVideo = "ShopCheck";
         SoundManager.instance.buttonsSound();
 
-        ConsoliPELDERIXUtills.logScreen("Watch Video button Clicked");
+        ConsoliGSSUtills.logScreen("Watch Video button Clicked");
 
         Debug.Log("Reward Given after watch Video");
 
-        ConsoliPELDERIXUtills.showRewardedVideo();
+        ConsoliGSSUtills.showRewardedVideo();
     }
 
     public void rewardOnRewardedVideo()
@@ -173,7 +173,7 @@ public class Shop : MonoBehaviour,IGSSInAppPurchases
     {
         SoundManager.instance.buttonsSound();
 
-        ConsoliPELDERIXUtills.logScreen("Unlock Everything button Clicked");
+        ConsoliGSSUtills.logScreen("Unlock Everything button Clicked");
         PELDERIXInAppPurchases.PurchaseItem(GameConstants.unlockEverythingKeyLM, this);
     }
 
@@ -182,7 +182,7 @@ public class Shop : MonoBehaviour,IGSSInAppPurchases
     {
         SoundManager.instance.buttonsSound();
 
-        ConsoliPELDERIXUtills.logScreen("Buy Small pack of Coins button Clicked");
+        ConsoliGSSUtills.logScreen("Buy Small pack of Coins button Clicked");
         PELDERIXInAppPurchases.PurchaseItem(GameConstants.buySmallPackOfCoinsKeyLM, this);
     }
 
@@ -193,7 +193,7 @@ public class Shop : MonoBehaviour,IGSSInAppPurchases
 
         SoundManager.instance.buttonsSound();
 
-        ConsoliPELDERIXUtills.logScreen("Buy Small Medium pack of Coins button Clicked");
+        ConsoliGSSUtills.logScreen("Buy Small Medium pack of Coins button Clicked");
         PELDERIXInAppPurchases.PurchaseItem(GameConstants.buyMediumPackOfCoinsKeyLM, this);
     }
 
@@ -203,7 +203,7 @@ public class Shop : MonoBehaviour,IGSSInAppPurchases
     {
         SoundManager.instance.buttonsSound();
 
-        ConsoliPELDERIXUtills.logScreen("Buy Small Large pack of Coins button Clicked");
+        ConsoliGSSUtills.logScreen("Buy Small Large pack of Coins button Clicked");
         PELDERIXInAppPurchases.PurchaseItem(GameConstants.buyLargePackOfCoinsKeyLM, this);
     }
 
@@ -213,7 +213,7 @@ public class Shop : MonoBehaviour,IGSSInAppPurchases
     {
         SoundManager.instance.buttonsSound();
 
-        ConsoliPELDERIXUtills.logScreen("Remove Ads button Clicked");
+        ConsoliGSSUtills.logScreen("Remove Ads button Clicked");
         PELDERIXInAppPurchases.PurchaseItem(GameConstants.removeAdsKeyLM, this);
     }
 
@@ -252,7 +252,7 @@ public class Shop : MonoBehaviour,IGSSInAppPurchases
         if (sku.Equals(GameConstants.unlockEverythingKey))
         {
             PlayerPrefs.SetInt(GameConstants.isunlockAll, 1);
-            ConsoliPELDERIXUtills.logScreen("Everything Unlocked");
+            ConsoliGSSUtills.logScreen("Everything Unlocked");
             unlockEverythingButton.GetComponent<Image>().color = Color.gray;
             unlockEverythingButton.GetComponent<Button>().enabled = false;
 
@@ -283,18 +283,18 @@ public class Shop : MonoBehaviour,IGSSInAppPurchases
             PlayerPrefs.SetInt(GameConstants.isRemoveAds, 1);
             removeAdsButton.GetComponent<Image>().color = Color.gray;
             removeAdsButton.GetComponent<Button>().enabled = false;
-            ConsoliPELDERIXUtills.logScreen("Ads Removed");
+            ConsoliGSSUtills.logScreen("Ads Removed");
 
             //Code for Removing ads
 
-            ConsoliPELDERIXUtills.removeAds();
+            ConsoliGSSUtills.removeAds();
         }
 
         //middle land links
         else if (sku.Equals(GameConstants.unlockEverythingKeyLM))
         {
             PlayerPrefs.SetInt(GameConstants.isunlockAll, 1);
-            ConsoliPELDERIXUtills.logScreen("Everything Unlocked");
+            ConsoliGSSUtills.logScreen("Everything Unlocked");
             unlockEverythingButton.GetComponent<Image>().color = Color.gray;
             unlockEverythingButton.GetComponent<Button>().enabled = false;
 
@@ -322,12 +322,12 @@ public class Shop : MonoBehaviour,IGSSInAppPurchases
         else if (sku.Equals(GameConstants.removeAdsKeyLM))
         {
             PlayerPrefs.SetInt(GameConstants.isRemoveAds, 1);
-            ConsoliPELDERIXUtills.logScreen("Ads Removed");
+            ConsoliGSSUtills.logScreen("Ads Removed");
             removeAdsButton.GetComponent<Image>().color = Color.gray;
             removeAdsButton.GetComponent<Button>().enabled = false;
             //Code for Removing ads
 
-            ConsoliPELDERIXUtills.removeAds();
+            ConsoliGSSUtills.removeAds();
         }
     }
 

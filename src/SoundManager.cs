@@ -111,7 +111,7 @@ public class SoundManager : MonoBehaviour
         musicAudioSource.Stop();
     }
 
-    public void levelCompleteSound(float volume)
+    public void levelCompleteSound(float volume = 1)
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
@@ -124,7 +124,7 @@ public class SoundManager : MonoBehaviour
         }
     }
 
-    public void levelFailSound(float volume)
+    public void levelFailSound(float volume = 1)
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
@@ -133,7 +133,7 @@ public class SoundManager : MonoBehaviour
         }
     }
 
-    public void popUpSound(float volume)
+    public void popUpSound(float volume = 1)
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
@@ -142,7 +142,7 @@ public class SoundManager : MonoBehaviour
         }
     }
 
-    public void popDownSound(float volume)
+    public void popDownSound(float volume = 1)
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
@@ -151,7 +151,7 @@ public class SoundManager : MonoBehaviour
         }
     }
 
-    public void buttonsSound(float volume)
+    public void buttonsSound(float volume = 1)
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
@@ -160,7 +160,7 @@ public class SoundManager : MonoBehaviour
         }
     }
 
-    public void coinsAddSound(float volume)
+    public void coinsAddSound(float volume = 1)
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
@@ -169,7 +169,7 @@ public class SoundManager : MonoBehaviour
         }
     }
 
-    public void coinsSubtractSound(float volume)
+    public void coinsSubtractSound(float volume = 1)
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
@@ -178,7 +178,7 @@ public class SoundManager : MonoBehaviour
         }
     }
 
-    public void clockSound(float volume)
+    public void clockSound(float volume = 1)
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
@@ -187,7 +187,7 @@ public class SoundManager : MonoBehaviour
         }
     }
 
-    public void customerEnterSound(float volume)
+    public void customerEnterSound(float volume = 1)
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
@@ -196,7 +196,7 @@ public class SoundManager : MonoBehaviour
         }
     }
 
-    public void customerLeaveSound(float volume)
+    public void customerLeaveSound(float volume = 1)
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
@@ -205,7 +205,7 @@ public class SoundManager : MonoBehaviour
         }
     }
 
-    public void coinsCountSound(float volume)
+    public void coinsCountSound(float volume = 1)
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
@@ -216,7 +216,7 @@ public class SoundManager : MonoBehaviour
         }
     }
 
-    public void maleWaitingSound(float volume)
+    public void maleWaitingSound(float volume = 1)
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
@@ -225,7 +225,7 @@ public class SoundManager : MonoBehaviour
         }
     }
 
-    public void maleHappySound(float volume)
+    public void maleHappySound(float volume = 1)
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
@@ -235,7 +235,7 @@ public class SoundManager : MonoBehaviour
     }
 
 
-    public void maleAngrySound(float volume)
+    public void maleAngrySound(float volume = 1)
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
@@ -245,7 +245,7 @@ public class SoundManager : MonoBehaviour
     }
 
 
-    public void femaleWaitingSound(float volume)
+    public void femaleWaitingSound(float volume = 1)
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
@@ -254,7 +254,7 @@ public class SoundManager : MonoBehaviour
         }
     }
 
-    public void femaleHappySound(float volume)
+    public void femaleHappySound(float volume = 1)
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
@@ -264,7 +264,7 @@ public class SoundManager : MonoBehaviour
     }
 
 
-    public void femaleAngrySound(float volume)
+    public void femaleAngrySound(float volume = 1)
     {
         if (PlayerPrefs.GetInt(GameConstants.soundStatus, 1) == 1)
         {
@@ -273,119 +273,119 @@ public class SoundManager : MonoBehaviour
         }
     }
 
-	public void itemCookSound(float volume) {
+	public void itemCookSound(float volume = 1) {
 		if(PlayerPrefs.GetInt(GameConstants.soundStatus,1)==1) {
 			soundAudioSource.PlayOneShot(itemCook,volume);
 		}
 	}
 
-	public void itemBurntSound(float volume) {
+	public void itemBurntSound(float volume = 1) {
 		if(PlayerPrefs.GetInt(GameConstants.soundStatus,1)==1) {
 			soundAudioSource.PlayOneShot(itemBurnt,volume);
 		}
 	}
 
-	public void itemPickSound(float volume) {
+	public void itemPickSound(float volume = 1) {
 		if(PlayerPrefs.GetInt(GameConstants.soundStatus,1)==1) {
 			soundAudioSource.PlayOneShot(itemPick,volume);
 		}
 	}
 
-	public void itemUnlockSound(float volume) {
+	public void itemUnlockSound(float volume = 1) {
 		if (PlayerPrefs.GetInt (GameConstants.soundStatus, 1) == 1) {
 			int temp = Random.Range (0, itemUnlock.Length);
 			soundAudioSource.PlayOneShot (itemUnlock [temp], volume);
 		}
 	}
 
-	public void itemTapSound(float volume) {
+	public void itemTapSound(float volume = 1) {
 		if (PlayerPrefs.GetInt (GameConstants.soundStatus, 1) == 1) {
 			soundAudioSource.PlayOneShot (itemTap, volume);
 		}
 	}
 
-	public void trashSound(float volume) {
+	public void trashSound(float volume = 1) {
 		if (PlayerPrefs.GetInt (GameConstants.soundStatus, 1) == 1) {
 			int temp = Random.Range (0, trash.Length);
 			soundAudioSource.PlayOneShot (trash [temp], volume);
 		}
 	}
 
-	public void wrongPickSound(float volume) {
+	public void wrongPickSound(float volume = 1) {
 		if(PlayerPrefs.GetInt (GameConstants.soundStatus,1)==1) {
 			soundAudioSource.PlayOneShot (wrongPick,volume);
 		}
 	}
 
-	public void pouringSound(float volume) {
+	public void pouringSound(float volume = 1) {
 		if(PlayerPrefs.GetInt(GameConstants.soundStatus,1)==1) {
 			soundAudioSource.PlayOneShot(pouring,volume);
 		}
 	}
 
-	public void ovenDoorOpenSound(float volume) {
+	public void ovenDoorOpenSound(float volume = 1) {
 		if(PlayerPrefs.GetInt (GameConstants.soundStatus,1)==1) {
 			soundAudioSource.PlayOneShot (ovenDoorOpen,volume);
 		}
 	}
 
-	public void ovenDoorCloseSound(float volume) {
+	public void ovenDoorCloseSound(float volume = 1) {
 		if(PlayerPrefs.GetInt (GameConstants.soundStatus,1)==1) {
 			soundAudioSource.PlayOneShot (ovenDoorClose,volume);
 		}
 	}
 
-	public void ovenSound(float volume) {
+	public void ovenSound(float volume = 1) {
 		if(PlayerPrefs.GetInt (GameConstants.soundStatus,1)==1) {
 			soundAudioSource.PlayOneShot (oven,volume);
 		}
 	}
 
-	public void saucePouringSound(float volume) {
+	public void saucePouringSound(float volume = 1) {
 		if(PlayerPrefs.GetInt (GameConstants.soundStatus,1)==1) {
 			soundAudioSource.PlayOneShot (saucePouring,volume);
 		}
 	}
 
 
-	public void itemThrowSound(float volume) {
+	public void itemThrowSound(float volume = 1) {
 		if(PlayerPrefs.GetInt (GameConstants.soundStatus,1)==1) {
 			soundAudioSource.PlayOneShot (itemThrow,volume);
 		}
 	}
 
-	public void itemPlacedSound(float volume) {
+	public void itemPlacedSound(float volume = 1) {
 		if(PlayerPrefs.GetInt (GameConstants.soundStatus,1)==1) {
 			int temp = Random.Range(0,itemPlaced.Length);
 			soundAudioSource.PlayOneShot(itemPlaced[temp],volume);
 		}
 	}
 
-	public void truckSound(float volume) {
+	public void truckSound(float volume = 1) {
 		if(PlayerPrefs.GetInt(GameConstants.soundStatus,1)==1) {
 			soundAudioSource.PlayOneShot(truck,volume);
 		}
 	}
 
-	public void fryingSound(float volume){
+	public void fryingSound(float volume = 1){
 		if(PlayerPrefs.GetInt(GameConstants.soundStatus,1)==1) {
 			soundAudioSource.PlayOneShot(frying,volume);
 		}
 	}
 
-	public void boilingSound(float volume){
+	public void boilingSound(float volume = 1){
 		if(PlayerPrefs.GetInt(GameConstants.soundStatus,1)==1) {
 			soundAudioSource.PlayOneShot(boiling,volume);
 		}
 	}
 
-	public void coinsThroughSound(float volume){
+	public void coinsThroughSound(float volume = 1){
 		if(PlayerPrefs.GetInt(GameConstants.soundStatus,1)==1) {
 			soundAudioSource.PlayOneShot(coinsThrough,volume);
 		}
 	}
 
-	public void typingSound(float volume){
+	public void typingSound(float volume = 1){
 		if(PlayerPrefs.GetInt(GameConstants.soundStatus,1)==1) {
 			soundAudioSource.PlayOneShot(typing,volume);
 		}

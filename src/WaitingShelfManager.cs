@@ -49,7 +49,7 @@ public class WaitingShelfManager : MonoBehaviour
                     // The burn coroutine is stopped only while the item is not burnt.
                     if (!item.GetComponent<Stove>().isItemBurnt)
                     {
-                        StopCoroutine(item.GetComponent<Stove>().burnCoroutine);
+                        item.GetComponent<Stove>().StopCoroutine(item.GetComponent<Stove>().burnCoroutine);
                     }
                 }
                 else
