@@ -29,9 +29,9 @@ namespace Host
 
             GameObject about = Dialogue("AboutUs", hidden);
             Btn("AboutUsClose", about, 400, 300, () => menu.clickOnCrossOfDialogues(about));
-            Btn("RateUsLink", about, -200, 0, () => menu.clickOnLinkButtons("https://play.google.com/store/apps/details?id=com.melrovik.streetfood.cooking.chef"));
-            Btn("MoreGamesLink", about, 0, 0, () => menu.clickOnLinkButtons("https://play.google.com/store/apps/developer?id=Melrovik"));
-            Btn("PrivacyLink", about, 200, 0, () => menu.clickOnLinkButtons("https://melrovik.com/privacy-policy"));
+            Btn("RateUsLink", about, -200, 0, () => menu.clickOnLinkButtons("https://example.com/rate-us"));
+            Btn("MoreGamesLink", about, 0, 0, () => menu.clickOnLinkButtons("https://example.com/more-games"));
+            Btn("PrivacyLink", about, 200, 0, () => menu.clickOnLinkButtons("https://example.com/privacy-policy"));
             GameObject shop = Dialogue("ShopDialogue", hidden);
             BuildShop("", shop, () => menu.clickOnCrossOfDialogues(shop));
             menu.exitDialogue = Dialogue("ExitDialogue", hidden);

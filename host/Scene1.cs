@@ -84,6 +84,7 @@ namespace Host
             coffee.coffee = new[] { Drink<Coffee>("Coffee1", 1000, false, "C") };
             Juicer juicer = Drink<Juicer>("Juicer", 1200, true, "D");
             juicer.fruitsAnimation = Img("JuicerFruits", juicer.gameObject, 0, 60, true, "Fruits").gameObject.AddComponent<Animator>();
+            GameObject juicerMachine = Img("JuicerMachine", juicer.gameObject, 0, 0, false).gameObject;
 
             // The dough's own table comes before the oven, so that "PizzaDough" finds the fresh
             // table dough first while the last one bakes.
@@ -128,13 +129,14 @@ namespace Host
             var locks = new (string name, Component item, int price, string tag)[]
             {
                 ("RicePlate2Lock", plates.ricePlate[1], 30, null), ("RiceStove2Lock", stoves.riceSauceStove[1], 40, null),
-                ("CapsicumLock", capsicum, 50, null), ("JuicerLock", juicer, 60, null),
+                ("CapsicumLock", capsicum, 50, null), ("JuicerLock", juicerMachine.transform, 60, null),
                 ("PastaPlate2Lock", plates.pastaPlate[1], 30, null), ("PastaStove2Lock", stoves.pastaSauceStove[1], 40, null),
                 ("BreadTapLock", breadTap, 70, "SP"), ("PattyTapLock", pattyTap, 70, "PB"),
                 ("PattyStoveLock", stoves.pattyStove[0], 40, "ST"), ("SandwichPlateLock", sandwichPlate, 30, "PS"),
                 ("PizzaPlaceHolder2Lock", game.pizzaPlaceHolders[1], 80, null),
             };
             unlocking.objectsToUnlock = locks.Select((l, i) => Lock(l.name, l.item.gameObject, l.price, l.tag, i, unlocking)).ToArray();
+            unlocking.objectsToUnlock[3].GetComponent<UnlokingItem>().objectNecessaryForRunScript = juicer.gameObject;
             unlocking.unlockDialoguePositions = new[] { shown, hidden };
             GameObject unlock = unlocking.unlockItemDialogue = Dialogue("UnlockDialogue", hidden);
             unlocking.priceText = Txt("UnlockPriceText", unlock, 0, 100);
@@ -348,17 +350,19 @@ namespace Host
             return topping;
         }
 
-        // The machine's Image takes the drag; its child 0 is the cup that moves, holding the fill.
+        // The drink's Image takes the drag; its child 0 is the cup that moves, holding the fill. It
+        // stays active while locked, so that unlocking can start the fill; its machine shows then.
         static T Drink<T>(string name, float x, bool locked, string code) where T : JuiceAndCoffee
         {
-            Image machine = Img(name, kitchen, x, 0, !locked);
+            Image machine = Img(name, kitchen, x, 0);
             machine.raycastTarget = !locked;
             GameObject o = machine.gameObject;
-            GameObject cup = Img(name + "Cup", o, 0, -40, true, "Cup").gameObject;
+            GameObject cup = Img(name + "Cup", o, 0, -40, false, "Cup").gameObject;
             Solid(cup, true);
             T drink = o.AddComponent<T>();
             drink.fillingOfDrink = Img(name + "Fill", cup, 0, 0, true, name + "Drink");
             drink.pouring = Img(name + "Pouring", o, 0, 40, true, "Pouring1");
+            drink.pouring.enabled = false;
             drink.pouringImages = Sprites("Pouring1", "Pouring2");
             drink.rawImages = new Sprite(name + "Empty");
             drink.objectToDrag = cup;
