@@ -25,7 +25,7 @@ namespace Host
             else if (w[0] == "key" && w.Length == 2 && w[1] == "escape")
             {
                 Engine.KeyDown(KeyCode.Escape);
-                Frame();
+                Engine.RunFrame();
             }
             else if (w[0] == "wait" && w.Length == 2 && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
                 Engine.Wait(seconds);
@@ -54,7 +54,7 @@ namespace Host
                 foreach (IPointerClickHandler h in o.GetComponents<IPointerClickHandler>())
                     Engine.Invoke(() => h.OnPointerClick(new PointerEventData()));
             }
-            Frame();
+            Engine.RunFrame();
         }
 
         static void Drag(string name, string ontoName)
@@ -69,20 +69,10 @@ namespace Host
                 Engine.Invoke(() => h.OnPointerDown(new PointerEventData()));
             foreach (IDragHandler h in o.GetComponents<IDragHandler>())
                 Engine.Invoke(() => h.OnDrag(new PointerEventData()));
-            Frame();
+            Engine.RunFrame();
             foreach (IPointerUpHandler h in o.GetComponents<IPointerUpHandler>())
                 Engine.Invoke(() => h.OnPointerUp(new PointerEventData()));
-            Frame();
-        }
-
-        // A scene loaded at the end of a frame gets one more frame, so that its Start methods have
-        // run before the player looks, as in Unity.
-        static void Frame()
-        {
-            Scenes.Built = false;
             Engine.RunFrame();
-            if (Scenes.Built)
-                Engine.RunFrame();
         }
 
         static GameObject Find(string name)

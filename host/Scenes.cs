@@ -10,7 +10,6 @@ namespace Host
     {
         // Inactive root for the empty objects that only mark a position.
         static GameObject marks;
-        public static bool Built;
 
         public static void Build(int n)
         {
@@ -18,7 +17,6 @@ namespace Host
             if (SoundManager.instance == null)
                 Scene0.BuildSoundManager();
             marks = Obj("Marks", null, 0, 0, false);
-            Built = true;
             if (n == 0)
                 Scene0.Build();
             else

@@ -12,7 +12,6 @@ namespace UnityEngine
         public static Action<int> SceneBuilder;
         public static Action<string> Output = Console.WriteLine;
         public static bool QuitRequested;
-        public static int ErrorCount;
         public static bool Building;
 
         internal static readonly List<GameObject> roots = new List<GameObject>();
@@ -48,17 +47,8 @@ namespace UnityEngine
             nextFrame = new List<Action>();
             foreach (var a in actions) Invoke(a);
 
-            var components = all.ToArray();
-            foreach (var c in components)
-            {
-                if (c is MonoBehaviour mb && !mb.started && Runs(mb))
-                {
-                    if (!mb.awoken) Awake(mb);
-                    mb.started = true;
-                    Call(mb, "Start");
-                }
-            }
-            foreach (var c in components)
+            StartNew();
+            foreach (var c in all.ToArray())
                 if (c is MonoBehaviour mb && mb.started && Runs(mb)) Call(mb, "Update");
 
             clock += Step * Time.timeScale;
@@ -78,12 +68,27 @@ namespace UnityEngine
                 destroyQueue.RemoveAt(0);
                 DestroyNow(o);
             }
+            // A loaded scene has started before anyone sees it, as in Unity.
             if (pendingLevel is int level)
             {
                 pendingLevel = null;
                 LoadScene(level);
+                StartNew();
             }
             keysDown.Clear();
+        }
+
+        static void StartNew()
+        {
+            foreach (var c in all.ToArray())
+            {
+                if (c is MonoBehaviour mb && !mb.started && Runs(mb))
+                {
+                    if (!mb.awoken) Awake(mb);
+                    mb.started = true;
+                    Call(mb, "Start");
+                }
+            }
         }
 
         static bool Runs(MonoBehaviour mb) => !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy;
@@ -116,7 +121,6 @@ namespace UnityEngine
             Time.timeScale = 1;
             clock = 0;
             frame = 0;
-            ErrorCount = 0;
             QuitRequested = false;
             Building = false;
         }
@@ -158,7 +162,6 @@ namespace UnityEngine
             try { a(); }
             catch (Exception e)
             {
-                ErrorCount++;
                 string where = (e.StackTrace ?? "").Split('\n')[0].Trim();
                 if (where.StartsWith("at ")) where = where.Substring(3);
                 Output("Exception: " + e.GetType().Name + ": " + e.Message + " at " + where);
@@ -337,7 +340,6 @@ namespace UnityEngine
             to.localPosition = from.localPosition;
             to.localScale = from.localScale;
             to.pivot = from.pivot;
-            to.sizeDelta = from.sizeDelta;
             foreach (var c in source.components)
                 if (!(c is Transform)) map[c] = go.Attach(c.GetType());
             foreach (var child in from.children) CopyTree(child.gameObject, to, map);

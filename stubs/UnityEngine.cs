@@ -213,9 +213,6 @@ namespace UnityEngine
             parentT = null;
         }
 
-        public int GetSiblingIndex() =>
-            parentT == null ? Engine.roots.IndexOf(gameObject) : parentT.children.IndexOf(this);
-
         public void SetSiblingIndex(int index)
         {
             if (parentT == null) Move(Engine.roots, gameObject, index);
@@ -232,14 +229,11 @@ namespace UnityEngine
     public class RectTransform : Transform
     {
         public Vector2 pivot = new Vector2(0.5f, 0.5f);
-        public Vector2 sizeDelta;
     }
 
     public static class Time
     {
         public static float timeScale = 1;
-        public static float deltaTime => Engine.Step * timeScale;
-        public static float time => (float)Engine.clock;
     }
 
     public enum KeyCode { None = 0, Escape = 27 }
@@ -252,16 +246,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public static Camera main
-        {
-            get
-            {
-                foreach (var c in Engine.all)
-                    if (c is Camera camera) return camera;
-                return null;
-            }
-        }
-
         // The screen is the world, one pixel a unit.
         public Vector3 ScreenToWorldPoint(Vector3 p) => p;
     }
@@ -290,17 +274,10 @@ namespace UnityEngine
         }
 
         public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out int v) ? v : defaultValue;
-        public static bool HasKey(string key) => values.ContainsKey(key);
 
         public static void SetInt(string key, int value)
         {
             values[key] = value;
-            Save();
-        }
-
-        public static void DeleteAll()
-        {
-            values.Clear();
             Save();
         }
 
@@ -324,7 +301,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Engine.Output(message?.ToString() ?? "Null");
-        public static void LogError(object message) => Engine.Output(message?.ToString() ?? "Null");
     }
 
     public static class Resources
@@ -387,7 +363,6 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1;
         public bool isPlaying { get; private set; }
 
         bool IsMusic => gameObject.name.Contains("Music");
@@ -470,8 +445,6 @@ namespace UnityEngine
         public static Color black => new Color(0, 0, 0);
         public static Color gray => new Color(0.5f, 0.5f, 0.5f);
         public static Color blue => new Color(0, 0, 1);
-        public static Color red => new Color(1, 0, 0);
-        public static Color clear => new Color(0, 0, 0, 0);
 
         public override string ToString() =>
             string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
@@ -486,9 +459,6 @@ namespace UnityEngine
             this.x = x;
             this.y = y;
         }
-
-        public static Vector2 zero => new Vector2(0, 0);
-        public static Vector2 one => new Vector2(1, 1);
     }
 
     public struct Vector3
@@ -510,18 +480,14 @@ namespace UnityEngine
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-        public static Vector3 operator *(float d, Vector3 a) => a * d;
-        public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
 
-        public static float Distance(Vector3 a, Vector3 b)
+        // Approximate, as in Unity; units are pixels here, so a thousandth of one is close enough.
+        public static bool operator ==(Vector3 a, Vector3 b)
         {
             Vector3 d = a - b;
-            return (float)Math.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
+            return d.x * d.x + d.y * d.y + d.z * d.z < 1e-6f;
         }
-
-        // Approximate, as in Unity; units are pixels here, so a thousandth of one is close enough.
-        public static bool operator ==(Vector3 a, Vector3 b) => Distance(a, b) < 1e-3f;
         public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
         public override bool Equals(object o) => o is Vector3 v && x == v.x && y == v.y && z == v.z;
         public override int GetHashCode() => HashCode.Combine(x, y, z);
