@@ -143,7 +143,8 @@ namespace Host
             unlocking.totalPriceText = Txt("UnlockTotalText", unlock, 0, 200);
             Btn("UnlockOkButton", unlock, -150, -200, unlocking.clickOnOkButton);
             Btn("UnlockNotNowButton", unlock, 150, -200, unlocking.clickOnNotNowButton);
-            unlocking.shopDialogue = Dialogue("KitchenShop", hidden);
+            // The shop shares the unlock dialogue's panel, which stays active when OK opens the shop.
+            unlocking.shopDialogue = Img("KitchenShop", unlock.transform.parent.gameObject, hidden.transform.position.x, hidden.transform.position.y).gameObject;
             BuildShop("Kitchen", unlocking.shopDialogue, unlocking.clickOnCrossButtonOfShop);
 
             GameOver(complete, shown, hidden);
