@@ -232,7 +232,7 @@ namespace Host
             customer.bodies = Sprites("Male1", "Female1", "Male2");
             customer.eat = Sprites("Male1Eat", "Female1Eat", "Male2Eat");
             customer.expresrrions = Sprites("Male1Angry", "Female1Angry", "Male2Angry");
-            customer.emogies = Sprites("EmojiCalm", "EmojiAngry");
+            customer.emogies = Sprites("EmojiCalm", "EmojiWorried", "EmojiAngry");
             return customer;
         }
 

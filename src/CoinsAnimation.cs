@@ -46,6 +46,7 @@ public class CoinsAnimation : MonoBehaviour, IPointerClickHandler
         SoundManager.instance.coinsThroughSound(1);
         if (isTimeOutCustomer)
         {
+            tipOfCustomer = 0;
             coins.SetActive(true);
             tip.SetActive(false);
         }

@@ -372,12 +372,12 @@ public class Customer : MonoBehaviour
             if (cTime < halfTime && cTime > thirdHalfTime)
             {
                 expressionState = 1;
-                transform.GetChild(1).GetChild(0).GetChild(2).GetComponent<Image>().sprite = emogies[0];
+                transform.GetChild(1).GetChild(0).GetChild(2).GetComponent<Image>().sprite = emogies[1];
             }
             else if (cTime < thirdHalfTime)
             {
                 expressionState = 2;
-                transform.GetChild(1).GetChild(0).GetChild(2).GetComponent<Image>().sprite = emogies[1];
+                transform.GetChild(1).GetChild(0).GetChild(2).GetComponent<Image>().sprite = emogies[2];
             }
 
             if (cTime <= 0)

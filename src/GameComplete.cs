@@ -194,12 +194,11 @@ public class GameComplete : MonoBehaviour
 	public bool callRatingDialogue()
 	{
 		int adsConsegtive = PlayerPrefs.GetInt (GameConstants.dialogueCounter, 0);
-		// Every third call shows the rate dialogue; the counter restarts at 1 rather than 0, so
-		// the cycle is 1, 2, show.
+		// Every third call shows the rate dialogue; the counter restarts at 0, so the cycle is
+		// 1, 2, show.
 		if (adsConsegtive == 2) {
 			GameManager.instance.callRateDialogue();
 			adsConsegtive = 0;
-			adsConsegtive++;
 			PlayerPrefs.SetInt(GameConstants.dialogueCounter, adsConsegtive);
 			return true;
 		} else {

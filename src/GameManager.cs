@@ -311,7 +311,8 @@ public class GameManager : MonoBehaviour
     {
         for (int i = 0; i < ovens.Length; i++)
         {
-            if (ovens[i].isFree && ovens[i].isObjectTriggered)
+            // An oven whose baked pizza still waits for a free placeholder takes no new dough.
+            if (ovens[i].isFree && ovens[i].isObjectTriggered && ovens[i].pizzaInOven == null)
             {
                 GameObject fresh = Instantiate(pizza.gameObject, pizza.basePosition.transform.position, Quaternion.identity);
                 fresh.name = pizza.gameObject.name;

@@ -79,7 +79,8 @@ public class Level : MonoBehaviour {
 		}
 		text.GetComponent<Text> ().text = levelNumber.ToString ();
 
-		// Called each time the map shows, so repeated calls add duplicate listeners.
+		// Called each time the map shows, so the listener is removed before it is added again.
+		transform.GetComponent<Button> ().onClick.RemoveListener (selectLevel);
 		transform.GetComponent<Button> ().onClick.AddListener (selectLevel);
 	}
 

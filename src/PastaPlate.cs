@@ -83,7 +83,8 @@ public class PastaPlate : Plate
         isObjectTriggered = false;
 
 
-        // With no topping flags set, no branch matches and the name stays as it was.
+        // With no topping flags set, no branch matches and the plate has no dish code.
+        name = "";
         if(isItemPlaced[0] == true && isItemPlaced[1]==false && isItemPlaced[2]==false && isItemPlaced[3]==false)
         {
             name = "PS";

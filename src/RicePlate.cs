@@ -95,6 +95,8 @@ public class RicePlate : Plate
 
         isObjectTriggered = false;
 
+        //the base alone is no dish
+        name = "";
         //rs
         if (isItemPlaced[0] == true && isItemPlaced[1] == false && isItemPlaced[2] == false)
         {

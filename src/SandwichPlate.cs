@@ -103,6 +103,8 @@ public class SandwichPlate : Plate
 
         isObjectTriggered = false;
 
+        //the base alone is no dish
+        name = "";
         //sp
         if (isItemPlaced[0] == true && isItemPlaced[1] == false && isItemPlaced[2] == false)
         {

@@ -58,7 +58,8 @@ public class Trash : MonoBehaviour
                     objectToDestroy.GetComponent<Stove>().particles.SetActive(false);
 
                     //stop burn coroutine if its main coroutine is also running
-                    if (!objectToDestroy.GetComponent<Stove>().isItemBurnt)
+                    //the sauces of levels 1 and 2 never start one
+                    if (!objectToDestroy.GetComponent<Stove>().isItemBurnt && !(GameManager.instance.levelNumber == 1 && objectToDestroy.GetComponent<RiceSauceStove>() != null) && !(GameManager.instance.levelNumber == 2 && objectToDestroy.GetComponent<PastaSauceStove>() != null))
                     {
                         objectToDestroy.GetComponent<Stove>().StopCoroutine(objectToDestroy.GetComponent<Stove>().burnCoroutine);
                     }

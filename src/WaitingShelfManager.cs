@@ -46,8 +46,9 @@ public class WaitingShelfManager : MonoBehaviour
                     item.GetComponent<Stove>().isFree = true;
                     item.GetComponent<Stove>().particles.SetActive(false);
                     Destroy(item.transform.GetChild(1).gameObject);
-                    // The burn coroutine is stopped only while the item is not burnt.
-                    if (!item.GetComponent<Stove>().isItemBurnt)
+                    // The burn coroutine is stopped only while the item is not burnt, and never for
+                    // the sauces of levels 1 and 2, which start none.
+                    if (!item.GetComponent<Stove>().isItemBurnt && !(GameManager.instance.levelNumber == 1 && item.GetComponent<RiceSauceStove>() != null) && !(GameManager.instance.levelNumber == 2 && item.GetComponent<PastaSauceStove>() != null))
                     {
                         item.GetComponent<Stove>().StopCoroutine(item.GetComponent<Stove>().burnCoroutine);
                     }

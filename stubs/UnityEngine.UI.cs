@@ -11,6 +11,7 @@ namespace UnityEngine.Events
         List<UnityAction> listeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call) => listeners.Add(call);
+        public void RemoveListener(UnityAction call) => listeners.RemoveAll(l => l.Equals(call));
         public void RemoveAllListeners() => listeners.Clear();
 
         public void Invoke()

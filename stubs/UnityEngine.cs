@@ -145,7 +145,9 @@ namespace UnityEngine
 
         public void StopCoroutine(Coroutine co)
         {
-            if (co != null && ReferenceEquals(co.owner, this)) Engine.Stop(co);
+            // Unity throws for a null handle; a handle of another behaviour is ignored.
+            if (co == null) throw new NullReferenceException("routine is null");
+            if (ReferenceEquals(co.owner, this)) Engine.Stop(co);
         }
 
         public void StopAllCoroutines()

@@ -31,6 +31,15 @@ public class CookingTests : GameTest
     }
 
     [Fact]
+    public void EmptiedPlateWithOnlyItsBaseIsNoDish()
+    {
+        PlayLevel(1);
+        Run("wait 5\nclick BoiledRiceTap\nclick RiceSauceTap\nwait 2.5\ndrag RiceStove1 RicePlate1\ndrag RicePlate1 Trash\nwait 1\nclick BoiledRiceTap\ndrag RicePlate1 Customer1\nwait 1");
+        Assert.NotNull(Find("RicePlate1/BoiledRice(Clone)"));
+        Assert.NotNull(Find("Customer1Item1"));
+    }
+
+    [Fact]
     public void K4_PastaDishCodeFollowsSauceTomatoOlivesAndCapsicum()
     {
         PlayLevel(2, ("CapsicumLockItemUnlocked", 1));
@@ -110,10 +119,14 @@ public class CookingTests : GameTest
         string pizza = "drag Cheese PizzaDough\nwait 0.5\ndrag Olives PizzaDough\nwait 0.5\ndrag Tomato PizzaDough\nwait 0.5\ndrag Capsicum PizzaDough\nwait 0.5\ndrag PizzaDough Oven\nwait 7.5";
         Run(pizza + "\n" + pizza);
         Assert.NotNull(Find("Oven/PizzaDough"));
+        Run(pizza);
+        Assert.NotNull(Find("PizzaTable/PizzaDough/PizzaCheese"));
         Run("drag PizzaPlaceHolder1 Customer1\nwait 0.5");
         Assert.Null(Find("Oven/PizzaDough"));
         Assert.Equal("P", Script<PizzaPlaceHolders>("PizzaPlaceHolder1").name);
         Assert.NotNull(Find("PizzaPlaceHolder1Pizza"));
+        Run("drag PizzaDough Oven\nwait 0.5");
+        Assert.NotNull(Find("Oven/PizzaDough"));
     }
 
     [Fact]
@@ -135,6 +148,10 @@ public class CookingTests : GameTest
         PlayLevel(1);
         Run("click RiceSauceTap\nwait 30");
         Assert.True(Cooking("RiceStove1").isCooked);
+        Run("drag RiceStove1 WaitingShelf1\nclick RiceSauceTap\nwait 2.5\ndrag RiceStove1 Trash\nwait 1");
+        Assert.False(Script<WaitingShelf>("WaitingShelf1").isFree);
+        Assert.True(Script<Stove>("RiceStove1").isFree);
+        Assert.Equal("390", TextOf("CoinsText"));
         PlayLevel(2);
         Run("click PastaSauceTap\nwait 30");
         Assert.True(Cooking("PastaStove1").isCooked);

@@ -60,10 +60,11 @@ public class KitchenTests : GameTest
         Assert.Equal("PS", SpriteOf("Customer1Item2"));
         Assert.Null(Find("Customer1Item3"));
         Assert.Equal("RSC", SpriteOf("Customer2Item1"));
+        Assert.Equal("EmojiCalm", SpriteOf("Customer1Emoji"));
 
         Run("wait 30");
         Assert.InRange(Find("Customer1Patience").GetComponent<Image>().fillAmount, 0.4f, 0.6f);
-        Assert.Equal("EmojiCalm", SpriteOf("Customer1Emoji"));
+        Assert.Equal("EmojiWorried", SpriteOf("Customer1Emoji"));
         Run("wait 20");
         Assert.Equal("EmojiAngry", SpriteOf("Customer1Emoji"));
         Run("wait 10");
@@ -98,6 +99,19 @@ public class KitchenTests : GameTest
         Assert.Equal("1/4", TextOf("CustomersText"));
         Run("wait 4");
         Assert.Equal("RSCO", SpriteOf("Customer2Item1"));
+    }
+
+    [Fact]
+    public void K8_PartlyServedCustomerWhoTimesOutPaysNoTip()
+    {
+        PlayLevel(4, ("BreadTapLockItemUnlocked", 1), ("PattyTapLockItemUnlocked", 1), ("PattyStoveLockItemUnlocked", 1), ("SandwichPlateLockItemUnlocked", 1));
+        Run("wait 5\nclick BreadTap\nclick PattyTap\nwait 7.5\ndrag PattyStove1 SandwichPlate1\nwait 0.5\ndrag Tomato SandwichPlate1\nwait 0.5\ndrag SandwichPlate1 Customer2\nwait 2\nclick Customer2Coins\nwait 7");
+        Assert.Equal("SPCT", SpriteOf("Customer2Item1"));
+        int coins = Pref(GameConstants.totalCoins);
+        Run("drag Coffee1 Customer2\nwait 70");
+        CoinsAnimation pay = Script<CoinsAnimation>("Customer2Coins");
+        Run("click Customer2Coins\nwait 1");
+        Assert.Equal(coins + pay.customerReward, Pref(GameConstants.totalCoins));
     }
 
     [Fact]
@@ -144,7 +158,7 @@ public class KitchenTests : GameTest
         Assert.Equal(game.uiManager.getTip().ToString(), TextOf("CompleteTipText"));
         Assert.Equal(Pref(GameConstants.totalScore).ToString(), TextOf("CompleteTotalText"));
         Assert.NotNull(Find("RateDialogue"));
-        Assert.Equal(1, Pref(GameConstants.dialogueCounter));
+        Assert.Equal(0, Pref(GameConstants.dialogueCounter));
         Run("click RateButton");
         Assert.Null(Find("RateDialogue"));
     }

@@ -115,6 +115,9 @@ public class MenuTests : GameTest
         Run("click HomeButton");
         Assert.NotNull(Find("MainMenu"));
         Assert.Null(Find("LevelSelection"));
+        output.Clear();
+        Run("click PlayButton\nclick Level1");
+        Assert.Single(output, line => line == "Ad: banner hidden");
     }
 
     [Fact]
