@@ -5,12 +5,6 @@ using Xunit;
 
 public class CookingTests : GameTest
 {
-    static readonly (string, int)[] SandwichUnlocked =
-    {
-        ("BreadTapLockItemUnlocked", 1), ("PattyTapLockItemUnlocked", 1),
-        ("PattyStoveLockItemUnlocked", 1), ("SandwichPlateLockItemUnlocked", 1),
-    };
-
     static readonly (string, int) CoinsGiven = (GameConstants.isCoinsGivenToUser, 1);
 
     CookingItems Cooking(string stove) => Script<Stove>(stove).itemForCooking.GetComponent<CookingItems>();

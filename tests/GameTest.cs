@@ -15,6 +15,12 @@ public abstract class GameTest : IDisposable
 {
     protected readonly List<string> output = new List<string>();
 
+    protected static readonly (string, int)[] SandwichUnlocked =
+    {
+        ("BreadTapLockItemUnlocked", 1), ("PattyTapLockItemUnlocked", 1),
+        ("PattyStoveLockItemUnlocked", 1), ("SandwichPlateLockItemUnlocked", 1),
+    };
+
     protected GameTest()
     {
         Engine.Reset();

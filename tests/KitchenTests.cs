@@ -104,7 +104,7 @@ public class KitchenTests : GameTest
     [Fact]
     public void K8_PartlyServedCustomerWhoTimesOutPaysNoTip()
     {
-        PlayLevel(4, ("BreadTapLockItemUnlocked", 1), ("PattyTapLockItemUnlocked", 1), ("PattyStoveLockItemUnlocked", 1), ("SandwichPlateLockItemUnlocked", 1));
+        PlayLevel(4, SandwichUnlocked);
         Run("wait 5\nclick BreadTap\nclick PattyTap\nwait 7.5\ndrag PattyStove1 SandwichPlate1\nwait 0.5\ndrag Tomato SandwichPlate1\nwait 0.5\ndrag SandwichPlate1 Customer2\nwait 2\nclick Customer2Coins\nwait 7");
         Assert.Equal("SPCT", SpriteOf("Customer2Item1"));
         int coins = Pref(GameConstants.totalCoins);
