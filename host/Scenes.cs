@@ -13,8 +13,8 @@ namespace Host
 
         public static void Build(int n)
         {
-            // Kept across loads; built here for either scene so that a run may start in the kitchen.
-            if (SoundManager.instance == null)
+            // Scene 0 holds it, as in Unity; built for scene 1 too when none is kept, so that a run may start in the kitchen.
+            if (n == 0 || SoundManager.instance == null)
                 Scene0.BuildSoundManager();
             marks = Obj("Marks", null, 0, 0, false);
             if (n == 0)

@@ -139,9 +139,9 @@ public class Customer : MonoBehaviour
         SoundManager.instance.itemThrowSound(1);
         for (int i = 0; i < transform.GetChild(1).GetChild(2).childCount; i++)
         {
-            // Only the first visible or hidden slot with that name is hidden, so duplicate items
-            // need one delivery each.
-            if (transform.GetChild(1).GetChild(2).GetChild(i).GetComponent<OrderItem>().name.Equals(itemName))
+            // Only the first visible slot with that name is hidden, so duplicate items need one
+            // delivery each.
+            if (transform.GetChild(1).GetChild(2).GetChild(i).gameObject.activeSelf && transform.GetChild(1).GetChild(2).GetChild(i).GetComponent<OrderItem>().name.Equals(itemName))
             {
                 transform.GetChild(1).GetChild(2).GetChild(i).gameObject.SetActive(false);
                 isEatenSomeFood = true;

@@ -289,16 +289,12 @@ public class GameComplete : MonoBehaviour
 			Debug.Log ("In Game Complete Watch Video");
 			if (isLevelFailed == 0) {
 				int totalScore = PlayerPrefs.GetInt (GameConstants.totalCoins, 0);
-				// Doubling earnedCoins in place means a second reward doubles again, for example
-				// 50 becomes 100 then 200.
 				int remainScore = 2 * earnedCoins;
-				earnedCoins = remainScore;
 				earnedCoinsText [0].text = remainScore.ToString ();
 				earnedCoinsText [1].text = remainScore.ToString ();
 				SoundManager.instance.coinsCountSound (1);
-				// Adds the doubled amount to totalCoins, on top of whatever the level already paid
-				// out.
-				totalScore = totalScore + remainScore;
+				// The level already paid earnedCoins out, so adding them once more doubles them.
+				totalScore = totalScore + earnedCoins;
 				Debug.Log (totalScore + " are total coins");
 				PlayerPrefs.SetInt (GameConstants.totalCoins, totalScore);
 			}

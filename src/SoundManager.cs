@@ -69,9 +69,8 @@ public class SoundManager : MonoBehaviour
     public AudioClip[] femaleAngry;
 
     /// <summary>
-    /// The first instance becomes the shared one and later copies are not assigned. Still, every
-    /// copy is marked to survive scene loads, so a scene that holds its own SoundManager adds
-    /// another persistent object each time it loads.
+    /// The first instance becomes the shared one and survives scene loads; the copy a scene brings
+    /// when it loads again is destroyed.
     /// </summary>
     void Awake()
     {
@@ -79,6 +78,11 @@ public class SoundManager : MonoBehaviour
         if (instance == null)
         {
             instance = this;
+        }
+        else
+        {
+            Destroy(gameObject);
+            return;
         }
 
         DontDestroyOnLoad(gameObject);

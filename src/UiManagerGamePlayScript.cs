@@ -95,6 +95,7 @@ public class UiManagerGamePlayScript : MonoBehaviour {
 		// The time scale must go back to 1 before the closing tween, or the tween would never
 		// finish and startGame would never be called.
 		Time.timeScale = 1f;
+		LeanTween.cancel(targetScreen);
 		SoundManager.instance.buttonsSound (1f);
 		SoundManager.instance.popUpSound (1f);
 
@@ -124,6 +125,7 @@ public class UiManagerGamePlayScript : MonoBehaviour {
 
 	public void clickOnCrossButton(){
         Time.timeScale = 1f;
+        LeanTween.cancel(recipieBook);
         SoundManager.instance.buttonsSound(1f);
         SoundManager.instance.popDownSound(1f);
 		LeanTween.move(recipieBook,targetScreenPositions[1].transform.position,0.3f).setOnComplete(() =>{

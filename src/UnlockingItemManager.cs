@@ -159,6 +159,7 @@ public class UnlockingItemManager : MonoBehaviour
     {
 
         Time.timeScale = 1;
+        LeanTween.cancel(unlockItemDialogue);
 
         SoundManager.instance.buttonsSound(1);
         SoundManager.instance.popUpSound(1);

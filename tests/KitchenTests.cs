@@ -1,4 +1,5 @@
 using System.Linq;
+using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -102,6 +103,23 @@ public class KitchenTests : GameTest
     }
 
     [Fact]
+    public void K8_OrderWithTheSameDishTwiceTakesOneDeliveryEach()
+    {
+        PlayLevel(1);
+        Run("wait 4.5");
+        ServeRice("Customer1");
+        Run("wait 1.5\nclick Customer1Coins\nwait 1");
+        Script<Customer>("Customer1").sendCustomer(JsonMapper.ToObject("{\"CustomerTime\":60,\"Items\":[\"RS\",\"RS\"]}"));
+        Run("wait 4.5");
+        ServeRice("Customer1");
+        Assert.Null(Find("Customer1Item1"));
+        Assert.NotNull(Find("Customer1Item2"));
+        ServeRice("Customer1");
+        Run("wait 1.5");
+        Assert.NotNull(Find("Customer1Coins"));
+    }
+
+    [Fact]
     public void K8_PartlyServedCustomerWhoTimesOutPaysNoTip()
     {
         PlayLevel(4, SandwichUnlocked);
@@ -171,7 +189,9 @@ public class KitchenTests : GameTest
         int earned = Script<GameComplete>("GameManager").earnedCoins;
         int coins = Pref(GameConstants.totalCoins);
         Run("click WatchButton\nwait 0.1");
-        Assert.Equal(coins + 2 * earned, Pref(GameConstants.totalCoins));
+        Assert.Equal(coins + earned, Pref(GameConstants.totalCoins));
+        Assert.Equal((2 * earned).ToString(), TextOf("CompleteEarnedText"));
+        Run("click WatchButton\nwait 0.1");
         Assert.Equal((2 * earned).ToString(), TextOf("CompleteEarnedText"));
 
         Run("wait 4\nclick ReplayButton");

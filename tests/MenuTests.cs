@@ -55,6 +55,7 @@ public class MenuTests : GameTest
 
         output.Clear();
         Launch();
+        Assert.Single(Engine.Roots, o => o.name == "SoundManager");
         Assert.False(Printed("Music:"));
         Assert.Equal("SoundOff", Script<MainMenu>("MainMenu").sound.sprite.name);
         Run("click SettingsButton\nwait 0.5\nclick MusicButton\nwait 0.5\nclick SettingsButton\nwait 0.5\nclick SoundButton");
