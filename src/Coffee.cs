@@ -28,14 +28,14 @@ public class Coffee : JuiceAndCoffee
     {
 
         float timeOfFilling = time;
-        float ratioToIncrease = 0;
+        float ratioToDecrease = 0;
         int randomNumber = 0;
         SoundManager.instance.pouringSound(1);
 
         while (true)
         {
-            ratioToIncrease = time / timeOfFilling;
-            float differenceFromOne = 1 - ratioToIncrease;
+            ratioToDecrease = time / timeOfFilling;
+            float differenceFromOne = 1 - ratioToDecrease;
             if (differenceFromOne >= 0.6f)
             {
                 fillingOfDrink.fillAmount = differenceFromOne;

@@ -341,7 +341,7 @@ public class Customer : MonoBehaviour
 
         float time = cTime;
         float halfTime = cTime / 2;
-        float thirdHalfTime = halfTime / 2;
+        float quarterTime = halfTime / 2;
         float patienceBarRatio = 0;
         isTimesUp = false;
         int voiceCounter = 0;
@@ -369,12 +369,12 @@ public class Customer : MonoBehaviour
                 }
                 voiceCounter = 0;
             }
-            if (cTime < halfTime && cTime > thirdHalfTime)
+            if (cTime < halfTime && cTime > quarterTime)
             {
                 expressionState = 1;
                 transform.GetChild(1).GetChild(0).GetChild(2).GetComponent<Image>().sprite = emogies[1];
             }
-            else if (cTime < thirdHalfTime)
+            else if (cTime < quarterTime)
             {
                 expressionState = 2;
                 transform.GetChild(1).GetChild(0).GetChild(2).GetComponent<Image>().sprite = emogies[2];

@@ -193,17 +193,17 @@ public class GameComplete : MonoBehaviour
 
 	public bool callRatingDialogue()
 	{
-		int adsConsegtive = PlayerPrefs.GetInt (GameConstants.dialogueCounter, 0);
+		int dialogueConsegtive = PlayerPrefs.GetInt (GameConstants.dialogueCounter, 0);
 		// Every third call shows the rate dialogue; the counter restarts at 0, so the cycle is
 		// 1, 2, show.
-		if (adsConsegtive == 2) {
+		if (dialogueConsegtive == 2) {
 			GameManager.instance.callRateDialogue();
-			adsConsegtive = 0;
-			PlayerPrefs.SetInt(GameConstants.dialogueCounter, adsConsegtive);
+			dialogueConsegtive = 0;
+			PlayerPrefs.SetInt(GameConstants.dialogueCounter, dialogueConsegtive);
 			return true;
 		} else {
-			adsConsegtive++;
-			PlayerPrefs.SetInt(GameConstants.dialogueCounter, adsConsegtive);
+			dialogueConsegtive++;
+			PlayerPrefs.SetInt(GameConstants.dialogueCounter, dialogueConsegtive);
 			return false;
 		}
 	}
@@ -288,15 +288,15 @@ public class GameComplete : MonoBehaviour
 		if (GameConstants.checkForWatchVideo == "GameComplete") {
 			Debug.Log ("In Game Complete Watch Video");
 			if (isLevelFailed == 0) {
-				int totalScore = PlayerPrefs.GetInt (GameConstants.totalCoins, 0);
-				int remainScore = 2 * earnedCoins;
-				earnedCoinsText [0].text = remainScore.ToString ();
-				earnedCoinsText [1].text = remainScore.ToString ();
+				int totalCoins = PlayerPrefs.GetInt (GameConstants.totalCoins, 0);
+				int doubledCoins = 2 * earnedCoins;
+				earnedCoinsText [0].text = doubledCoins.ToString ();
+				earnedCoinsText [1].text = doubledCoins.ToString ();
 				SoundManager.instance.coinsCountSound (1);
 				// The level already paid earnedCoins out, so adding them once more doubles them.
-				totalScore = totalScore + earnedCoins;
-				Debug.Log (totalScore + " are total coins");
-				PlayerPrefs.SetInt (GameConstants.totalCoins, totalScore);
+				totalCoins = totalCoins + earnedCoins;
+				Debug.Log (totalCoins + " are total coins");
+				PlayerPrefs.SetInt (GameConstants.totalCoins, totalCoins);
 			}
 			else {
 				ConsoliGSSUtills.logScreen("Level Skiped");

@@ -26,14 +26,14 @@ public class Juicer : JuiceAndCoffee {
 	{
 		yield return new WaitForSeconds(0.5f);
 		float timeOfFilling = time;
-		float ratioToIncrease = 0;
+		float ratioToDecrease = 0;
 		int randomNumber = 0;
 		SoundManager.instance.pouringSound(1);
 		while (true) {
 			// time counts down, so fill = 1 - time/total rises from 0 toward 1; with 2 s total,
 			// after 0.5 s it is 0.25.
-			ratioToIncrease=(time/timeOfFilling);
-			float differenceFromOne=1-ratioToIncrease;
+			ratioToDecrease=(time/timeOfFilling);
+			float differenceFromOne=1-ratioToDecrease;
 			fillingOfDrink.fillAmount=differenceFromOne;
 
             randomNumber = UnityEngine.Random.Range (0, pouringImages.Length);
