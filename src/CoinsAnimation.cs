@@ -116,8 +116,8 @@ public class CoinsAnimation : MonoBehaviour, IPointerClickHandler
             coinsAnimationManager.customerServedSendNextIfAvailable(customerNumber);
             gameObject.SetActive(false);
             coinsParticles.gameObject.SetActive(false);
-            coins.gameObject.SetActive(true);
-            tip.gameObject.SetActive(true);
+            coins.SetActive(true);
+            tip.SetActive(true);
             coinsAnimation.Play();
             // Coins are added only once the delay ends, after the next customer is sent.
             coinsAnimationManager.addCoins(customerReward,tipOfCustomer);

@@ -108,8 +108,7 @@ public class GameComplete : MonoBehaviour
 		else {
 			WatchVedioButton.SetActive (false);
 		}
-		failedConsegtive =  1;
-		PlayerPrefs.SetInt ("LevelFailedConsegtive", failedConsegtive);
+		PlayerPrefs.SetInt ("LevelFailedConsegtive", 1);
 
 
 		LeanTween.alpha (blinkingStars [1].GetComponent<RectTransform> (), 1,0.3f).setLoopPingPong();

@@ -10,7 +10,7 @@ public class OrderData : MonoBehaviour {
 	void Start(){
 		// The JSON is parsed in Start, so jsonObject is still null while other scripts run Awake.
 		TextAsset jsonAsset = (TextAsset)Resources.Load ("GameData");
-		jsonString = jsonAsset.text.ToString ();
+		jsonString = jsonAsset.text;
 		jsonObject = JsonMapper.ToObject (jsonString);
 	}
 	void Awake(){

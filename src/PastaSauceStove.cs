@@ -67,16 +67,16 @@ public class PastaSauceStove : Stove
     IEnumerator cookFood(float time)
     {
         transform.GetChild(0).gameObject.SetActive(true);
-        transform.GetChild(0).GetComponent<UnityEngine.UI.Image>().sprite = sauceImages[0];
-        itemForCooking.GetComponent<UnityEngine.UI.Image>().sprite = bubblesImages[0];
+        transform.GetChild(0).GetComponent<Image>().sprite = sauceImages[0];
+        itemForCooking.GetComponent<Image>().sprite = bubblesImages[0];
 
         while (true)
         {
             // Range with int bounds excludes the max, so index is 0 or 1; both sprite arrays need
             // at least two entries.
             int randomNumber = Random.Range(0, 2);
-            transform.GetChild(0).GetComponent<UnityEngine.UI.Image>().sprite = sauceImages[randomNumber];
-            itemForCooking.GetComponent<UnityEngine.UI.Image>().sprite = bubblesImages[randomNumber];
+            transform.GetChild(0).GetComponent<Image>().sprite = sauceImages[randomNumber];
+            itemForCooking.GetComponent<Image>().sprite = bubblesImages[randomNumber];
 
             time -= 0.5f;
             

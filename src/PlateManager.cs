@@ -295,7 +295,7 @@ public class PlateManager : MonoBehaviour
     /// </summary>
     GameObject makeCloneOfTopping(GameObject topping)
     {
-        GameObject temp = Instantiate(topping, topping.transform.position, Quaternion.identity) as GameObject;
+        GameObject temp = Instantiate(topping, topping.transform.position, Quaternion.identity);
         Destroy(temp.GetComponent<VegitableForTopping>());
         Destroy(temp.GetComponent<Rigidbody2D>());
         Destroy(temp.GetComponent<BoxCollider2D>());

@@ -55,8 +55,7 @@ public class RiceSauceStove : Stove
         flame.SetActive(true);
 
         //particles color
-        var ps = particles.GetComponent<ParticleSystem>();
-        var main = ps.main;
+        var main = particles.GetComponent<ParticleSystem>().main;
 
         main.startColor = new ParticleSystem.MinMaxGradient(new Color(1f, 1f, 1f, 1f));
 

@@ -24,8 +24,7 @@ public class WaitingShelfManager : MonoBehaviour
                 // reserved dish moves itself and frees its old slot.
                 if (item.GetComponent<Stove>().isReserved == false)
                 {
-                    GameObject clone = null;
-                    clone = Instantiate(item, item.transform.position, Quaternion.identity);
+                    GameObject clone = Instantiate(item, item.transform.position, Quaternion.identity);
                     clone.GetComponent<Image>().SetNativeSize();
 
 

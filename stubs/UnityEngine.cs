@@ -68,7 +68,6 @@ namespace UnityEngine
             else parent.children.Add(transform);
         }
 
-        public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parentT == null || transform.parentT.gameObject.activeInHierarchy);
 
