@@ -12,7 +12,7 @@ public class CookingTests : GameTest
     float Alpha(string name) => Find(name).GetComponent<Image>().color.a;
 
     [Fact]
-    public void K3_RiceDishCodeFollowsSauceOlivesAndCheese()
+    public void RiceDishCodeFollowsSauceOlivesAndCheese()
     {
         PlayLevel(1);
         Run("click BoiledRiceTap\nclick RiceSauceTap\nwait 2.5\ndrag RiceStove1 RicePlate1");
@@ -34,7 +34,7 @@ public class CookingTests : GameTest
     }
 
     [Fact]
-    public void K4_PastaDishCodeFollowsSauceTomatoOlivesAndCapsicum()
+    public void PastaDishCodeFollowsSauceTomatoOlivesAndCapsicum()
     {
         PlayLevel(2, ("CapsicumLockItemUnlocked", 1));
         Run("click PastaTap\nclick PastaSauceTap\nwait 2.5\ndrag PastaStove1 PastaPlate1");
@@ -49,7 +49,7 @@ public class CookingTests : GameTest
     }
 
     [Fact]
-    public void K5_SandwichDishCodeFollowsPattyCheeseAndTomato()
+    public void SandwichDishCodeFollowsPattyCheeseAndTomato()
     {
         PlayLevel(4, SandwichUnlocked);
         Run("click BreadTap\nclick PattyTap\nwait 7.5\ndrag PattyStove1 SandwichPlate1");
@@ -63,7 +63,7 @@ public class CookingTests : GameTest
     }
 
     [Fact]
-    public void K6_CoffeeAndJuiceFillAreServedAndFillAgain()
+    public void CoffeeAndJuiceFillAreServedAndFillAgain()
     {
         PlayLevel(4, ("JuicerLockItemUnlocked", 1));
         Run("wait 6");
@@ -84,7 +84,7 @@ public class CookingTests : GameTest
     }
 
     [Fact]
-    public void K7_PizzaTakesToppingsBakesGetsKetchupAndIsServed()
+    public void PizzaTakesToppingsBakesGetsKetchupAndIsServed()
     {
         PlayLevel(5, ("CapsicumLockItemUnlocked", 1));
         Run("drag Cheese PizzaDough\nwait 0.5\ndrag Olives PizzaDough\nwait 0.5\ndrag Tomato PizzaDough\nwait 0.5\ndrag Capsicum PizzaDough\nwait 0.5");
@@ -124,7 +124,7 @@ public class CookingTests : GameTest
     }
 
     [Fact]
-    public void K9_SauceLeftOnItsStoveBurns()
+    public void SauceLeftOnItsStoveBurns()
     {
         PlayLevel(3);
         Run("click RiceSauceTap\nclick PastaSauceTap\nwait 7.5");
@@ -168,7 +168,7 @@ public class CookingTests : GameTest
     }
 
     [Fact]
-    public void K10_CookedPattyWaitsOnShelfWhileItsStoveCooksAndIsServedFromIt()
+    public void CookedPattyWaitsOnShelfWhileItsStoveCooksAndIsServedFromIt()
     {
         PlayLevel(4, SandwichUnlocked);
         Run("click PattyTap\nwait 7.5\ndrag PattyStove1 WaitingShelf1\nwait 0.5\nclick PattyTap");
@@ -185,7 +185,7 @@ public class CookingTests : GameTest
     }
 
     [Fact]
-    public void K11_TrashClearsPlateStoveDrinkAndPizzaPlaceForTenCoinsEach()
+    public void TrashClearsPlateStoveDrinkAndPizzaPlaceForTenCoinsEach()
     {
         PlayLevel(5);
         Run("click BoiledRiceTap\nclick RiceSauceTap\ndrag Ketchup PizzaPlaceHolder1\nwait 7.5");
@@ -202,7 +202,7 @@ public class CookingTests : GameTest
     }
 
     [Fact]
-    public void K12_LevelLocksShowAndNotNowClosesAndOkUnlocksForCoins()
+    public void LevelLocksShowAndNotNowClosesAndOkUnlocksForCoins()
     {
         PlayLevel(3, CoinsGiven, (GameConstants.totalCoins, 30));
         Assert.Equal(0.6f, Alpha("RicePlate2"), 3);
@@ -276,7 +276,7 @@ public class CookingTests : GameTest
     }
 
     [Fact]
-    public void K17_Level1TutorialWalksThroughEachStepOnce()
+    public void Level1TutorialWalksThroughEachStepOnce()
     {
         PlayLevel(1);
         Run("wait 5");

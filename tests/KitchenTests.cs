@@ -29,7 +29,7 @@ public class KitchenTests : GameTest
     }
 
     [Fact]
-    public void K1_TargetScreenShowsTheLevelAndPlayOrHomeLeaveIt()
+    public void TargetScreenShowsTheLevelAndPlayOrHomeLeaveIt()
     {
         Launch();
         Run("click PlayButton\nclick Level1\nwait 1");
@@ -49,7 +49,7 @@ public class KitchenTests : GameTest
     }
 
     [Fact]
-    public void K2_CustomersOrderLosePatienceLeaveAngryAndTheNextTakesTheSeat()
+    public void CustomersOrderLosePatienceLeaveAngryAndTheNextTakesTheSeat()
     {
         PlayLevel(3);
         Run("wait 0.5");
@@ -76,7 +76,7 @@ public class KitchenTests : GameTest
     }
 
     [Fact]
-    public void K8_ServedCustomerPaysWhenTheWholeOrderArrivedAndCoinsBringTheNext()
+    public void ServedCustomerPaysWhenTheWholeOrderArrivedAndCoinsBringTheNext()
     {
         PlayLevel(3);
         Run("wait 4.5");
@@ -103,7 +103,7 @@ public class KitchenTests : GameTest
     }
 
     [Fact]
-    public void K8_OrderWithTheSameDishTwiceTakesOneDeliveryEach()
+    public void OrderWithTheSameDishTwiceTakesOneDeliveryEach()
     {
         PlayLevel(1);
         Run("wait 4.5");
@@ -120,7 +120,7 @@ public class KitchenTests : GameTest
     }
 
     [Fact]
-    public void K8_PartlyServedCustomerWhoTimesOutPaysNoTip()
+    public void PartlyServedCustomerWhoTimesOutPaysNoTip()
     {
         PlayLevel(4, SandwichUnlocked);
         Run("wait 5\nclick BreadTap\nclick PattyTap\nwait 7.5\ndrag PattyStove1 SandwichPlate1\nwait 0.5\ndrag Tomato SandwichPlate1\nwait 0.5\ndrag SandwichPlate1 Customer2\nwait 2\nclick Customer2Coins\nwait 7");
@@ -133,7 +133,7 @@ public class KitchenTests : GameTest
     }
 
     [Fact]
-    public void K13_HudShowsCoinsScoreCustomersAndAClockThatTicksNearTheEnd()
+    public void HudShowsCoinsScoreCustomersAndAClockThatTicksNearTheEnd()
     {
         PlayLevel(1, (GameConstants.isCoinsGivenToUser, 1), (GameConstants.totalCoins, 250), (GameConstants.totalScore, 40));
         Run("wait 0.5");
@@ -156,7 +156,7 @@ public class KitchenTests : GameTest
     }
 
     [Fact]
-    public void K14_LevelEndsFailedWithTooFewServedAndCompleteWithStarsSaved()
+    public void LevelEndsFailedWithTooFewServedAndCompleteWithStarsSaved()
     {
         PlayLevel(1, (GameConstants.dialogueCounter, 2));
         Run("wait 100");
@@ -182,7 +182,7 @@ public class KitchenTests : GameTest
     }
 
     [Fact]
-    public void K15_GameCompleteButtonsReplayHomeNextAndWatch()
+    public void GameCompleteButtonsReplayHomeNextAndWatch()
     {
         PlayLevel(1);
         CompleteLevel1();
@@ -214,7 +214,7 @@ public class KitchenTests : GameTest
     }
 
     [Fact]
-    public void K15_SkipLevelVideoAfterTwoFailuresUnlocksTheNextLevelAndResumesTime()
+    public void SkipLevelVideoAfterTwoFailuresUnlocksTheNextLevelAndResumesTime()
     {
         PlayLevel(1);
         Run("wait 100");
@@ -229,7 +229,7 @@ public class KitchenTests : GameTest
     }
 
     [Fact]
-    public void K16_RecipeBookOpensAndCloses()
+    public void RecipeBookOpensAndCloses()
     {
         PlayLevel(1);
         Run("click RecipeButton\nwait 0.5");
@@ -241,7 +241,7 @@ public class KitchenTests : GameTest
     }
 
     [Fact]
-    public void K18_AdsInterstitialEveryThirdLevelEndBannerOnMenuAndRewardedVideo()
+    public void AdsInterstitialEveryThirdLevelEndBannerOnMenuAndRewardedVideo()
     {
         PlayLevel(1, (GameConstants.adsCounter, 2));
         Assert.True(Printed("Ad: banner shown"));
@@ -258,7 +258,7 @@ public class KitchenTests : GameTest
     }
 
     [Fact]
-    public void K19_TheLevelsEnvironmentEffectShows()
+    public void TheLevelsEnvironmentEffectShows()
     {
         PlayLevel(2);
         Assert.NotNull(Find("Snow"));

@@ -11,7 +11,7 @@ public class MenuTests : GameTest
     string SpriteOf(string name) => Find(name).GetComponent<Image>().sprite.name;
 
     [Fact]
-    public void M1_FirstLaunchGrantsCoinsOnce()
+    public void FirstLaunchGrantsCoinsOnce()
     {
         Launch();
         Assert.Equal(400, Pref(GameConstants.totalCoins));
@@ -20,7 +20,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M2_LogoAnimatesAndPlayOpensTheMapWithMusic()
+    public void LogoAnimatesAndPlayOpensTheMapWithMusic()
     {
         Launch();
         Run("wait 2.1");
@@ -40,7 +40,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M3_SettingsToggleSoundAndMusicAndKeepTheChoice()
+    public void SettingsToggleSoundAndMusicAndKeepTheChoice()
     {
         Launch();
         Run("click SettingsButton\nwait 0.5");
@@ -65,7 +65,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M4_AboutUsAndShopOpenAndCloseAndLinksOpenTheirUrl()
+    public void AboutUsAndShopOpenAndCloseAndLinksOpenTheirUrl()
     {
         Launch();
         Run("click SettingsButton\nwait 0.5\nclick AboutUsButton\nwait 0.5");
@@ -81,7 +81,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M5_BackKeyShowsExitDialogueWithAnAdPlayOnClosesQuitEnds()
+    public void BackKeyShowsExitDialogueWithAnAdPlayOnClosesQuitEnds()
     {
         Launch();
         Run("key escape\nwait 0.5");
@@ -96,7 +96,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M6_LevelMapShowsStarsCurrentAndLockedLevels()
+    public void LevelMapShowsStarsCurrentAndLockedLevels()
     {
         Launch((GameConstants.levelNumber + 2, 1), (GameConstants.levelStar + 1, 2));
         Run("click PlayButton\nwait 1.1");
@@ -122,7 +122,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M7_ChoosingALevelStoresItsSettingsAndOpensTheKitchen()
+    public void ChoosingALevelStoresItsSettingsAndOpensTheKitchen()
     {
         Launch((GameConstants.levelNumber + 2, 1), (GameConstants.levelNumber + 3, 1));
         Run("click PlayButton");
@@ -141,7 +141,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M8_ShopAsksBillingAndGrantsOnlyPaidPurchasesAndVideoCoins()
+    public void ShopAsksBillingAndGrantsOnlyPaidPurchasesAndVideoCoins()
     {
         Launch();
         Run("click SettingsButton\nwait 0.5\nclick ShopButton\nwait 0.5");
